@@ -1,0 +1,124 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+using UnityEngine.Networking;
+
+public class Account : MonoBehaviour
+{
+    public Account()
+    {
+    }
+
+    public static Account inst
+    {
+        get { return _Instance; }
+        private set { }
+    }
+
+    void Awake()
+    {
+        _Instance = this;
+    }
+
+    void Start()
+    {
+    }
+
+    public string GetEmail()
+    {
+        return CryptoPrefs.GetString("Email", string.Empty);
+    }
+
+    public uint GetUID()
+    {
+        return (uint)CryptoPrefs.GetInt("Uid", 0);
+    }
+
+    public string GetToken()
+    {
+        return CryptoPrefs.GetString("Token", string.Empty);
+    }
+
+    public bool IsLogin()
+    {
+        if (!CryptoPrefs.HasKey("Token"))
+        {
+            return false;
+        }
+
+        if (this.GetToken() == string.Empty)
+        {
+            return false;
+        }
+
+        return true;
+    }
+
+    public void Register(string email, string password, Action<AccountData> act)
+    {
+        string url = string.Format(Config.LoginAddr + "register/?email={0}&pwd={1}", Escape(email), Escape(password));
+        StartCoroutine(SendGet(url, act));
+    }
+
+    public void Login(string email, string password, Action<AccountData> act)
+    {
+        string url = string.Format(Config.LoginAddr + "login/?email={0}&pwd={1}", Escape(email), Escape(password));
+        StartCoroutine(SendGet(url, act));
+    }
+
+    public void Logout(uint uid, string token, Action<AccountData> act)
+    {
+        string url = string.Format(Config.LoginAddr + "logout/?uid={0}&token={1}", uid, Escape(token));
+        StartCoroutine(SendGet(url, act));
+    }
+
+    public void ForgetPwd(string email, Action<AccountData> act)
+    {
+        string lan = Language.inst.GetLan();
+        string url = string.Format(Config.LoginAddr + "forgetpwd/?email={0}&lan={1}", Escape(email), lan);
+        StartCoroutine(SendGet(url, act));
+    }
+
+    public void ModPwd(string email, string code, string password, Action<AccountData> act)
+    {
+        string url = string.Format(Config.LoginAddr + "modpwd/?email={0}&code={1}&pwd={2}", Escape(email), Escape(code), Escape(password));
+        StartCoroutine(SendGet(url, act));
+    }
+
+    static string Escape(string value)
+    {
+        return value == null ? string.Empty : Uri.EscapeDataString(value);
+    }
+
+    IEnumerator SendGet(string url, Action<AccountData> act)
+    {
+        using (UnityWebRequest request = UnityWebRequest.Get(url))
+        {
+            yield return request.SendWebRequest();
+            if (request.isNetworkError)
+            {
+                Debug.Log(request.error);
+
+                AccountData data = new AccountData();
+                data.code = 1;
+                data.message = "network error";
+
+                act(data);
+            }
+            else if (request.responseCode == 200)
+            {
+                string json = request.downloadHandler.text;
+
+                byte[] imageBytes = request.downloadHandler.data;
+                
+                AccountData data = JsonUtility.FromJson<AccountData>(json);
+
+                act(data);
+            }
+        }
+    }
+
+    public static Account _Instance = null;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class AccountToken
+{
+	public uint uid;
+	public string token;
+}

@@ -1,0 +1,9 @@
+	/// <summary>
+	/// Empty model kept for the control and model pattern.
+	/// </summary>
+	sealed class ModelConfirmModel : BaseModel
+	{
+		public ModelConfirmModel()
+		{
+		}
+	}

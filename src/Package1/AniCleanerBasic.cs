@@ -1,0 +1,26 @@
+using FairyGUI;
+using FairyGUI.Utils;
+
+namespace Package1
+{
+	/// <summary>
+	/// Animation component with no named children; only transition t0 is exposed.
+	/// </summary>
+	public class AniCleanerBasic : GComponent
+	{
+		public Transition mt0;
+		public const string URL = "ui://8cgldi7ym18v9k";
+
+		public static AniCleanerBasic CreateInstance()
+		{
+			return (AniCleanerBasic)UIPackage.CreateObject("Package1", "AniCleanerBasic");
+		}
+
+		public override void ConstructFromXML(XML xml)
+		{
+			base.ConstructFromXML(xml);
+
+			mt0 = GetTransition("t0");
+		}
+	}
+}

@@ -1,0 +1,27 @@
+namespace Package1
+{
+	using FairyGUI;
+	using FairyGUI.Utils;
+	
+	/// <summary>
+	/// Binds transition t0 of this piece.
+	/// </summary>
+	public class CatBody : GComponent
+	{
+		public Transition mt0;
+		public const string URL = "ui://8cgldi7yv8a661";
+
+		public static CatBody CreateInstance()
+		{
+			return (CatBody)UIPackage.CreateObject("Package1","CatBody");
+		}
+
+		public override void ConstructFromXML(XML xml)
+		{
+			base.ConstructFromXML(xml);
+			
+			// Null when the layout has no t0.
+			mt0 = GetTransition("t0");
+		}
+	}
+}
