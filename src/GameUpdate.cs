@@ -54,6 +54,7 @@ public class GameUpdate : MonoBehaviour
         gameObject.AddComponent<Share>();
         gameObject.AddComponent<ShareBookUpload>();
         gameObject.AddComponent<NTexManager>();
+        gameObject.AddComponent<CameraPhoto>();
         gameObject.AddComponent<IAPManager>();
 		gameObject.AddComponent<MiIAPManager>();
     }
