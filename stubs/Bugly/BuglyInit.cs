@@ -1,0 +1,6 @@
+// Stand-in for the Bugly crash reporter's start-up component: it reports nothing.
+using UnityEngine;
+
+public class BuglyInit : MonoBehaviour
+{
+}
