@@ -44,6 +44,9 @@ public static class Player
         float waitUntil = 0;
         while (!Engine.quitRequested)
         {
+            double now = clock.Elapsed.TotalSeconds;
+            Engine.Frame((float)Math.Min(now - last, 0.1));
+            last = now;
             if (command == null && lines.TryTake(out string next))
             {
                 if (next.Trim() == "quit")
@@ -59,9 +62,6 @@ public static class Player
                 else
                     command = null;
             }
-            double now = clock.Elapsed.TotalSeconds;
-            Engine.Frame((float)Math.Min(now - last, 0.1));
-            last = now;
             double frame = 1.0 / Math.Max(1, Application.targetFrameRate);
             int sleep = (int)((last + frame - clock.Elapsed.TotalSeconds) * 1000);
             if (sleep > 0)

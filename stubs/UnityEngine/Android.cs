@@ -44,9 +44,9 @@ namespace UnityEngine
                         Engine.UnitySendMessage("GameUpdate", "splitImageData", Convert.ToBase64String(bytes));
                     }
                 }
+                Engine.UnitySendMessage("GameUpdate", "selectPhotosEnd", "");
                 if (invalid > 0)
                     Engine.UnitySendMessage("GameUpdate", "selectPhotosError", sent == 0 ? "allInvalid" : "partInvalid");
-                Engine.UnitySendMessage("GameUpdate", "selectPhotosEnd", "");
             }
         }
 
