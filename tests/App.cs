@@ -9,6 +9,17 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
+/// A test of the app: no exception may have reached the engine's log by its end.
+/// </summary>
+public abstract class AppTest : IDisposable
+{
+    public void Dispose()
+    {
+        Assert.Empty(Engine.errors);
+    }
+}
+
+/// <summary>
 /// The app as the Player joins it, on a stepped clock: each Start is a first start on a fresh data
 /// folder (unless kept), with the servers' stand-in on a free port and a device folder per test.
 /// </summary>
@@ -58,21 +69,54 @@ public static class App
         Engine.Step(seconds);
     }
 
-    /// <summary>Runs a Player command on the stepped clock.</summary>
-    public static void Do(IEnumerator command)
+    /// <summary>Lets the app run for seconds of real time, for code that reads the system clock.</summary>
+    public static void RealTime(float seconds)
     {
-        while (command.MoveNext())
-            Wait((float)command.Current);
+        DateTime start = DateTime.Now, last = start;
+        while ((DateTime.Now - start).TotalSeconds < seconds)
+        {
+            System.Threading.Thread.Sleep(15);
+            Engine.Frame((float)(DateTime.Now - last).TotalSeconds);
+            last = DateTime.Now;
+        }
     }
 
-    public static void Do(string line)
+    /// <summary>Lets the app run until the condition holds: for replies that take real time.</summary>
+    public static void Until(Func<bool> condition)
     {
-        Do(Player.Execute(line));
+        DateTime end = DateTime.Now.AddSeconds(10);
+        while (!condition() && DateTime.Now < end)
+        {
+            Engine.Frame(1f / 60f);
+            System.Threading.Thread.Sleep(1);
+        }
+        Assert.True(condition(), "the app did not get there in time");
+    }
+
+    /// <summary>Runs Player commands on the stepped clock.</summary>
+    public static void Do(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            IEnumerator command = Player.Execute(line);
+            while (command.MoveNext())
+                Wait((float)command.Current);
+        }
     }
 
     public static T Get<T>(string path) where T : GObject
     {
         return (T)Player.Find(path);
+    }
+
+    public static string Text(string path)
+    {
+        return Player.Find(path).text;
+    }
+
+    public static string Page(string path, string controller)
+    {
+        return Get<GComponent>(path).GetController(controller).selectedPage;
     }
 
     public static bool Shows(string path)
@@ -85,5 +129,32 @@ public static class App
         {
             return false;
         }
+    }
+
+    /// <summary>The name of the view on top.</summary>
+    public static string Top
+    {
+        get { return GRoot.inst.GetChildAt(GRoot.inst.numChildren - 1).name; }
+    }
+
+    /// <summary>The message of the confirm dialog on top, which the tap on its button closes.</summary>
+    public static string Confirm()
+    {
+        Assert.Equal("ModelConfirmView", Top);
+        string text = Text("ModelConfirmView/Txt");
+        Do("tap ModelConfirmView/BtnYes");
+        return text;
+    }
+
+    public static void ParentMode()
+    {
+        Do("tap NewBookShelfView/BtnStart", "wait 2", "hold NewBookShelfView/BtnScott 3.2");
+    }
+
+    /// <summary>A parent makes a book of one picture with the camera; it stands first on the shelf.</summary>
+    public static void MakeBook()
+    {
+        Do("tap NewBookShelfView/BtnAddNewBook", "tap CreateBookView/ListBookPages/0", "tap TakeaPhotoView/BtnTake",
+            "wait 0.2", "tap EditPhotoView/Btnok", "wait 0.5", "tap CreateBookView/BtnOK");
     }
 }
