@@ -146,6 +146,28 @@ public static class App
         return text;
     }
 
+    /// <summary>A picture file of w x h for the camera or gallery folder.</summary>
+    public static void Picture(string file, int w, int h)
+    {
+        Texture2D picture = new Texture2D(w, h);
+        for (int y = 0; y < h; y++)
+            for (int x = 0; x < w; x++)
+                picture.SetPixel(x, y, new Color((float)x / w, (float)y / h, 0.5f));
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(Device, file)));
+        File.WriteAllBytes(Path.Combine(Device, file), picture.EncodeToJPG(80));
+    }
+
+    /// <summary>What the microphone hears: a tone of seconds.</summary>
+    public static void Microphone(float seconds)
+    {
+        AudioClip tone = AudioClip.Create("tone", (int)(22050 * seconds), 1, 22050, false);
+        float[] samples = new float[tone.samples];
+        for (int i = 0; i < samples.Length; i++)
+            samples[i] = 0.3f * (float)Math.Sin(i * 0.1);
+        tone.SetData(samples, 0);
+        File.WriteAllBytes(Path.Combine(Device, "microphone.wav"), WavUtility.FromAudioClip(tone));
+    }
+
     public static void ParentMode()
     {
         Do("tap NewBookShelfView/BtnStart", "wait 2", "hold NewBookShelfView/BtnScott 3.2");

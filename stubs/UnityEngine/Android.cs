@@ -10,7 +10,8 @@ namespace UnityEngine
     {
         /// <summary>The activity stand-in: "pay" is the billing stand-in and always answers unpaid;
         /// "TakePhoto" is the photo gallery, which sends up to max pictures of the device folder's
-        /// gallery/ folder to GameUpdate and reports the files that are not pictures.</summary>
+        /// gallery/ folder to GameUpdate and reports the files that are not pictures; without that
+        /// folder no picker answers.</summary>
         public void Call(string methodName, params object[] args)
         {
             if (methodName == "pay")
@@ -21,7 +22,9 @@ namespace UnityEngine
             {
                 int max = (int)args[0];
                 string dir = Engine.deviceFolder == null ? null : Path.Combine(Engine.deviceFolder, "gallery");
-                string[] files = dir != null && Directory.Exists(dir) ? Directory.GetFiles(dir) : new string[0];
+                if (dir == null || !Directory.Exists(dir))
+                    return;
+                string[] files = Directory.GetFiles(dir);
                 Array.Sort(files, StringComparer.Ordinal);
                 int sent = 0, invalid = 0;
                 foreach (string file in files)
