@@ -6,8 +6,6 @@ namespace Aliyun.OSS.Common
     /// <summary>Thrown when the server answers with an error status or cannot be reached.</summary>
     public class OssException : Exception
     {
-        public OssException(string message) : base(message) { }
-
         public OssException(string message, Exception innerException) : base(message, innerException) { }
     }
 

@@ -65,9 +65,6 @@ namespace FairyGUI
 
         public GObject touchTarget { get; private set; }
 
-        /// <summary>True while a finger is down.</summary>
-        public bool touching { get { return touchBegin != null; } }
-
         public Vector2 GetTouchPosition(int touchId)
         {
             return touchPos;

@@ -302,7 +302,7 @@ namespace Server
                 NotFound(res);
                 return;
             }
-            SendBytes(res, File.ReadAllBytes(file), name.EndsWith(".png") ? "image/png" : "application/octet-stream", true);
+            SendBytes(res, File.ReadAllBytes(file), "image/png");
         }
 
         /// <summary>The file behind bucket/key, or null when the key is empty or leaves the bucket.</summary>
@@ -318,45 +318,22 @@ namespace Server
         {
             string full = Uri.UnescapeDataString(path.TrimStart('/'));
             int slash = full.IndexOf('/');
-            if (slash <= 0 || !(req.HttpMethod == "GET" || req.HttpMethod == "HEAD" || req.HttpMethod == "PUT"))
-            {
+            string file = slash <= 0 ? null : ObjectFile(full.Substring(0, slash), full.Substring(slash + 1));
+            if (file == null || req.HttpMethod != "GET" && req.HttpMethod != "PUT")
                 NotFound(res);
-                return;
-            }
-            string bucket = full.Substring(0, slash), key = full.Substring(slash + 1);
-            string file = ObjectFile(bucket, key);
-            if (file == null)
-            {
-                res.StatusCode = 400;
-                SendJson(res, Fail("invalid key"));
-                return;
-            }
-            if (req.HttpMethod == "PUT")
+            else if (req.HttpMethod == "PUT")
             {
                 lock (gate)
                 {
                     Directory.CreateDirectory(Path.GetDirectoryName(file));
-                    string tmp = file + ".uploading";
-                    using (var fs = File.Create(tmp)) req.InputStream.CopyTo(fs);
-                    File.Move(tmp, file, true);
+                    using (var fs = File.Create(file)) req.InputStream.CopyTo(fs);
                 }
-                res.AddHeader("ETag", "\"" + Convert.ToHexString(MD5.HashData(File.ReadAllBytes(file))) + "\"");
-                res.ContentLength64 = 0;
-                return;
             }
-            if (!File.Exists(file))
-            {
-                res.StatusCode = 404;
-                string xml = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<Error><Code>NoSuchKey</Code>"
-                    + "<Message>The specified key does not exist.</Message><BucketName>" + SecurityElementEscape(bucket)
-                    + "</BucketName><Key>" + SecurityElementEscape(key) + "</Key></Error>";
-                SendBytes(res, Encoding.UTF8.GetBytes(xml), "application/xml", req.HttpMethod == "GET");
-                return;
-            }
-            SendBytes(res, File.ReadAllBytes(file), "application/octet-stream", req.HttpMethod == "GET");
+            else if (!File.Exists(file))
+                NotFound(res);
+            else
+                SendBytes(res, File.ReadAllBytes(file), "application/octet-stream");
         }
-
-        static string SecurityElementEscape(string s) => System.Security.SecurityElement.Escape(s);
 
         static void NotFound(HttpListenerResponse res)
         {
@@ -365,13 +342,13 @@ namespace Server
         }
 
         static void SendJson(HttpListenerResponse res, string json) =>
-            SendBytes(res, Encoding.UTF8.GetBytes(json), "application/json", true);
+            SendBytes(res, Encoding.UTF8.GetBytes(json), "application/json");
 
-        static void SendBytes(HttpListenerResponse res, byte[] body, string type, bool withBody)
+        static void SendBytes(HttpListenerResponse res, byte[] body, string type)
         {
             res.ContentType = type;
             res.ContentLength64 = body.Length;
-            if (withBody) res.OutputStream.Write(body, 0, body.Length);
+            res.OutputStream.Write(body, 0, body.Length);
         }
     }
 }

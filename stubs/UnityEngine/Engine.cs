@@ -224,7 +224,7 @@ namespace UnityEngine
         {
             foreach (Coroutine co in coroutines.ToArray())
             {
-                if (co.done || co.owner == null || !co.owner.alive || co.startFrame == frameCount && co.wait == null)
+                if (co.done || !co.owner.alive)
                     continue;
                 object w = co.wait;
                 bool ready;
@@ -243,7 +243,7 @@ namespace UnityEngine
                 if (ready)
                     Advance(co);
             }
-            coroutines.RemoveAll(c => c.done || c.owner == null || !c.owner.alive);
+            coroutines.RemoveAll(c => c.done || !c.owner.alive);
         }
 
         static void Advance(Coroutine co)

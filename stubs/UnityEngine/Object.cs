@@ -119,7 +119,6 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
-        internal readonly int startFrame;
         internal object wait;
         internal int resumeFrame;
         internal bool done;
@@ -128,10 +127,7 @@ namespace UnityEngine
         {
             this.owner = owner;
             this.routine = routine;
-            startFrame = Engine.frameCount;
         }
-
-        internal override bool keepWaiting { get { return !done; } }
     }
 
     public class AsyncOperation : YieldInstruction

@@ -61,11 +61,6 @@ namespace UnityEngine
             return asset != null && systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
 
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path, typeof(T)) as T;
-        }
-
         public static AsyncOperation UnloadUnusedAssets()
         {
             return new AsyncOperation();
