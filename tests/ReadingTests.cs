@@ -66,7 +66,7 @@ public class ReadingTests : AppTest
     }
 
     [Fact]
-    public void AfterTheLastPageAgainStartsOverAndHomeReturnsToTheShelf()
+    public void AfterTheLastPageAgainStartsOverShareSharesAndHomeReturnsToTheShelf()
     {
         ReadStarterBook(0);
         App.Do("tap KidsReadingView/BtnPageNext", "tap KidsReadingView/BtnPageNext", "tap KidsReadingView/BtnPageNext");
@@ -76,7 +76,13 @@ public class ReadingTests : AppTest
         Assert.Equal(Reader, App.Top);
         Assert.Equal("1/2", App.Text("KidsReadingView/TxtPage"));
         Assert.True(Plays("MP3"));
-        App.Do("tap KidsReadingView/BtnPageNext", "tap KidsReadingView/BtnPageNext", "tap CompleteReadingView/BtnHome");
+        App.Do("tap KidsReadingView/BtnPageNext", "tap KidsReadingView/BtnPageNext");
+        GObject share = Player.Find("CompleteReadingView/BtnShareBook");
+        Stage.inst.TouchBegin(share);
+        Stage.inst.TouchEnd(share);
+        Assert.Equal("LoadingView", App.Top);
+        App.Until(() => App.Top == "CompleteReadingView");
+        App.Do("send GameUpdate onShareEnd", "tap CompleteReadingView/BtnHome");
         Assert.Equal("NewBookShelfView", App.Top);
     }
 
