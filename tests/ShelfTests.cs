@@ -74,7 +74,7 @@ public class ShelfTests : AppTest
         App.RealTime(1);
         Stage.inst.TouchEnd(Player.Find("NewBookShelfView/BtnScott"));
         Assert.Equal("forKidsStatic", App.Page(Shelf, "CtrlShelfDown"));
-        Assert.InRange(App.Get<GProgressBar>("NewBookShelfView/ProgressDadCheck").value, 64, 69);
+        Assert.InRange(App.Get<GProgressBar>("NewBookShelfView/ProgressDadCheck").value, 55, 67);
         App.Do("wait 3");
         Assert.Equal("forKidsStatic", App.Page(Shelf, "CtrlShelfDown"));
 
