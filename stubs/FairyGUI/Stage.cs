@@ -183,10 +183,12 @@ namespace FairyGUI
                 animated.Add(animation);
         }
 
+        /// <summary>A disposed object no longer drags and its gestures go with it.</summary>
         internal void Forget(GObject obj)
         {
             if (dragging == obj)
                 dragging = null;
+            gestures.RemoveAll(g => g.host == obj);
         }
 
         internal void Tick(float dt)
