@@ -209,10 +209,6 @@ namespace FairyGUI
         {
             this.texture = texture;
         }
-
-        protected void onExternalLoadFailed()
-        {
-        }
     }
 
     public class GComponent : GObject

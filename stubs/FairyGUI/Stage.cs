@@ -196,8 +196,6 @@ namespace FairyGUI
             Timers.inst.Update(dt);
             foreach (object a in animated.ToArray())
             {
-                if (a is Timers)
-                    continue;
                 if (a is Transition t && t.playing)
                     t.Tick(dt);
                 else if (a is GProgressBar bar && bar.tweening && !bar.isDisposed)
@@ -271,7 +269,8 @@ namespace FairyGUI
 
         public void Add(float interval, int repeat, TimerCallback callback, object callbackParam)
         {
-            Stage.inst.Track(this);
+            // The stage's engine runs the timers every frame.
+            _ = Stage.inst;
             Item item = items.Find(i => i.callback == callback);
             if (item == null)
                 items.Add(item = new Item { callback = callback });
