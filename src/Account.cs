@@ -58,14 +58,14 @@ public class Account : MonoBehaviour
 
     public void Register(string email, string password, Action<AccountData> act)
     {
-        string url = string.Format(Config.LoginAddr + "register/?email={0}&pwd={1}", Escape(email), Escape(password));
-        StartCoroutine(SendGet(url, act));
+        string url = string.Format(Config.LoginAddr + "register/?email={0}", Escape(email));
+        StartCoroutine(SendGet(url, act, password));
     }
 
     public void Login(string email, string password, Action<AccountData> act)
     {
-        string url = string.Format(Config.LoginAddr + "login/?email={0}&pwd={1}", Escape(email), Escape(password));
-        StartCoroutine(SendGet(url, act));
+        string url = string.Format(Config.LoginAddr + "login/?email={0}", Escape(email));
+        StartCoroutine(SendGet(url, act, password));
     }
 
     public void Logout(uint uid, string token, Action<AccountData> act)
@@ -83,8 +83,8 @@ public class Account : MonoBehaviour
 
     public void ModPwd(string email, string code, string password, Action<AccountData> act)
     {
-        string url = string.Format(Config.LoginAddr + "modpwd/?email={0}&code={1}&pwd={2}", Escape(email), Escape(code), Escape(password));
-        StartCoroutine(SendGet(url, act));
+        string url = string.Format(Config.LoginAddr + "modpwd/?email={0}&code={1}", Escape(email), Escape(code));
+        StartCoroutine(SendGet(url, act, password));
     }
 
     static string Escape(string value)
@@ -92,12 +92,13 @@ public class Account : MonoBehaviour
         return value == null ? string.Empty : Uri.EscapeDataString(value);
     }
 
-    IEnumerator SendGet(string url, Action<AccountData> act)
+    // A password goes in a POST body, not in the URL, which servers and proxies log.
+    IEnumerator SendGet(string url, Action<AccountData> act, string password = null)
     {
-        using (UnityWebRequest request = UnityWebRequest.Get(url))
+        using (UnityWebRequest request = password == null ? UnityWebRequest.Get(url) : UnityWebRequest.Post(url, new Dictionary<string, string> { { "pwd", password } }))
         {
             yield return request.SendWebRequest();
-            if (request.isNetworkError)
+            if (request.isNetworkError || request.responseCode != 200)
             {
                 Debug.Log(request.error);
 

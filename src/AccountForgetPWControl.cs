@@ -64,6 +64,9 @@ class AccountForgetPWControl : BaseControl
 
     void OnGetCode(AccountData ret)
     {        
+        // The panel may have been closed while the request was out.
+        if (mView.isDisposed)
+            return;
         if (ret.code == 0)
         {
             mView.mCtrlWarning.selectedPage = "isWarning";
@@ -118,6 +121,9 @@ class AccountForgetPWControl : BaseControl
 
     void OnModPwd(AccountData ret)
     {
+        // The panel may have been closed while the request was out.
+        if (mView.isDisposed)
+            return;
         if (ret.code == 0)
         {
             Hide();           

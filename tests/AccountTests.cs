@@ -57,6 +57,16 @@ public class AccountTests : AppTest
     }
 
     [Fact]
+    public void AnErrorStatusFromTheServerIsShownAndTheGetCodeButtonComesBack()
+    {
+        OpenAccount();
+        App.Do("tap AccountView/BtnForget", "type AccountForgetPWView/TxtInputID " + email);
+        App.WithAddressMissing("LoginAddr", () => App.Page("AccountForgetPWView", "CtrlWarning") == "isWarning", "tap AccountForgetPWView/BtnGetCode");
+        Assert.Equal(Texts.inst.GetText("network error"), App.Text("AccountForgetPWView/TxtWarning"));
+        Assert.True(Player.Find("AccountForgetPWView/BtnGetCode").enabled);
+    }
+
+    [Fact]
     public void LoggingOutSignsOutAndTheAccountButtonSaysSo()
     {
         OpenAccount();

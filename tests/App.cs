@@ -93,6 +93,23 @@ public static class App
         Assert.True(condition(), "the app did not get there in time");
     }
 
+    /// <summary>Runs the commands with one of Config's addresses on a path the server lacks (it answers 404), until the condition holds.</summary>
+    public static void WithAddressMissing(string address, Func<bool> condition, params string[] commands)
+    {
+        System.Reflection.FieldInfo field = typeof(Config).GetField(address);
+        string saved = (string)field.GetValue(null);
+        field.SetValue(null, saved + "missing/");
+        try
+        {
+            Do(commands);
+            Until(condition);
+        }
+        finally
+        {
+            field.SetValue(null, saved);
+        }
+    }
+
     /// <summary>Runs Player commands on the stepped clock.</summary>
     public static void Do(params string[] lines)
     {

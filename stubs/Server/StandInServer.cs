@@ -121,7 +121,10 @@ namespace Server
                 var q = HttpUtility.ParseQueryString(req.Url.Query);
                 if (path.StartsWith("/api/"))
                 {
-                    string reply = req.HttpMethod == "GET" ? Api(path.Substring(5).Trim('/'), q) : null;
+                    q.Remove("pwd"); // a password is read from a POST body only, never from the URL
+                    if (req.HttpMethod == "POST")
+                        q.Add(HttpUtility.ParseQueryString(new StreamReader(req.InputStream).ReadToEnd()));
+                    string reply = req.HttpMethod == "GET" || req.HttpMethod == "POST" ? Api(path.Substring(5).Trim('/'), q) : null;
                     if (reply == null) NotFound(res);
                     else SendJson(res, reply);
                 }

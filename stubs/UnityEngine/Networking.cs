@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: web requests as real HTTP GETs, done off the loop.
+// Stand-in for the Unity engine: web requests as real HTTP GETs and form POSTs, done off the loop.
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -26,6 +27,7 @@ namespace UnityEngine.Networking
     {
         static readonly HttpClient client = new HttpClient();
         readonly string url;
+        Dictionary<string, string> form;
         internal Task task;
 
         UnityWebRequest(string url)
@@ -36,6 +38,12 @@ namespace UnityEngine.Networking
         public static UnityWebRequest Get(string uri)
         {
             return new UnityWebRequest(uri);
+        }
+
+        /// <summary>Posts the fields URL-encoded in the body.</summary>
+        public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
+        {
+            return new UnityWebRequest(uri) { form = formFields };
         }
 
         public bool isNetworkError { get; private set; }
@@ -49,7 +57,7 @@ namespace UnityEngine.Networking
             {
                 try
                 {
-                    using (HttpResponseMessage reply = await client.GetAsync(url))
+                    using (HttpResponseMessage reply = await (form == null ? client.GetAsync(url) : client.PostAsync(url, new FormUrlEncodedContent(form))))
                     {
                         responseCode = (long)reply.StatusCode;
                         downloadHandler.data = await reply.Content.ReadAsByteArrayAsync();
