@@ -50,8 +50,8 @@ class CloudBookStoreControl : BaseControl
 	//定期刷新书本下载状态
 	void RefreshBookStatusOnUpdate(object param)
 	{
-		// Covers every item ever rendered since the last goods list, since items are appended in
-		// renderGoodsItem and only cleared in OnListGoods.
+		// Covers every item rendered since the last goods list or Hide, since items are appended in
+		// renderGoodsItem and cleared in OnListGoods and Hide.
 		foreach(ListCloudBookItem item in mListCloudBookItems)
 		{
 			Goods goods = item.data as Goods;
@@ -80,9 +80,10 @@ class CloudBookStoreControl : BaseControl
 	{
 		Timers.inst.Remove (this.RefreshBookStatusOnUpdate);
 
-		// The timer is removed before the view is disposed so the update callback cannot touch
-		// disposed list items.
+		// The timer is removed and the items forgotten before the view is disposed so the update
+		// callback cannot touch disposed list items, now or after the next Show.
 		mModel.Clear();
+		mListCloudBookItems.Clear();
 		GRoot.inst.RemoveChild(mView);
 		mView.Dispose();
 	}//hide

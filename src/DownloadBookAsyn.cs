@@ -125,7 +125,16 @@ public class DownloadBookAsyn : MonoBehaviour
         goReq.StreamTransferProgress += streamProgressCallback;
 
         // GetOnjet, return Stream
-        var ossObject = client.GetObject(goReq);
+        OssObject ossObject = null;
+        try
+        {
+            ossObject = client.GetObject(goReq);
+        }
+        catch (System.Exception e)
+        {
+            onStreamFail(e);
+            yield break;
+        }
         using (Stream requestStream = ossObject.Content)
         {
             string tmpBookFullPath = makeTempBookFullPath();
@@ -135,19 +144,37 @@ public class DownloadBookAsyn : MonoBehaviour
                 // frames instead of finishing in one.
                 var buffer = new byte[1024 * 1024];
                 var bytesRead = 0;
-                while ((bytesRead = requestStream.Read(buffer, 0, buffer.Length)) > 0)
+                while (true)
                 {
+                    try
+                    {
+                        if ((bytesRead = requestStream.Read(buffer, 0, buffer.Length)) <= 0)
+                            break;
+                    }
+                    catch (System.Exception e)
+                    {
+                        onStreamFail(e);
+                        yield break;
+                    }
                     fs.Write(buffer, 0, bytesRead);
                     yield return null;
                 }
             }
         }
-        // Only reached when the read loop ends, so the rename and list add run after the whole
-        // file is written.
+        // Only reached when the whole file is read and written, so the rename and list add run
+        // after a complete download.
         if (DownloadFinish != null)
         {
             DownloadFinish(this, null);
         }
+    }
+
+    // A refused or broken transfer takes the same fail path as a refused download request.
+    private void onStreamFail(System.Exception e)
+    {
+        Debug.Log(e.Message);
+        OnDownloadFail();
+        ModelConfirmControl.inst.Show(Texts.inst.GetText("download store book fail"));
     }
 
     private void streamProgressCallback(object sender, StreamTransferProgressArgs args)

@@ -6,7 +6,7 @@ using System.Collections;
 public class Error
 {
 	/// <summary>
-	/// SendGet sets this to 1 for a network failure, so callers parse failures and server replies
+	/// SendGet sets this to 1 for a network failure or an HTTP error, so callers parse failures and server replies
 	/// as JSON alike.
 	/// </summary>
 	public int code;
@@ -93,21 +93,22 @@ public class Store : MonoBehaviour
 	// GET
 	private IEnumerator SendGet(string url, System.Action<string> act)
 	{
-		UnityWebRequest request = UnityWebRequest.Get(url);
-		yield return request.SendWebRequest();
-		// Only network failures become an Error; a reply with any status other than 200 never
-		// calls act.
-		if (request.isNetworkError)
+		using (UnityWebRequest request = UnityWebRequest.Get(url))
 		{
-			Debug.Log(request.error);
-			string json = JsonUtility.ToJson(new Error{code=1, message="network error"});
-			act(json);
-		}
-		else if (request.responseCode == 200)
-		{
-			string text = request.downloadHandler.text;
-			byte[] buff = request.downloadHandler.data;
-			act(text);
+			yield return request.SendWebRequest();
+			// A network failure or a reply with any status other than 200 becomes an Error.
+			if (request.isNetworkError || request.responseCode != 200)
+			{
+				Debug.Log(request.error);
+				string json = JsonUtility.ToJson(new Error{code=1, message="network error"});
+				act(json);
+			}
+			else if (request.responseCode == 200)
+			{
+				string text = request.downloadHandler.text;
+				byte[] buff = request.downloadHandler.data;
+				act(text);
+			}
 		}
 	}
 }

@@ -42,12 +42,16 @@ public class StoreTests : AppTest
     }
 
     [Fact]
-    public void WithTheServerStoppedTheStoreSaysItCannotConnect()
+    public void WithTheServerStoppedOrAnsweringAnErrorTheStoreSaysItCannotConnect()
     {
         App.Start();
         Player.Configure(App.Data, "http://127.0.0.1:1", App.Device);
         App.Do("tap NewBookShelfView/BtnCloud");
         App.Until(() => App.Top == "ModelConfirmView");
+        Assert.Equal(Texts.inst.GetText("connect store fail"), App.Confirm());
+
+        App.Start();
+        App.WithAddressMissing("StoreAddr", () => App.Top == "ModelConfirmView", "tap NewBookShelfView/BtnCloud");
         Assert.Equal(Texts.inst.GetText("connect store fail"), App.Confirm());
     }
 
@@ -104,7 +108,7 @@ public class StoreTests : AppTest
     }
 
     [Fact]
-    public void ABookTheServerDoesNotKnowFailsAndGoesBackToNormal()
+    public void ABookTheServerDoesNotKnowOrWillNotSendFailsAndGoesBackToNormal()
     {
         OpenStore();
         string catalogue = Path.Combine(App.Server.DataDir, "catalogue.json");
@@ -118,6 +122,21 @@ public class StoreTests : AppTest
         finally
         {
             File.WriteAllText(catalogue, saved);
+        }
+        Assert.Equal(Texts.inst.GetText("download store book fail"), App.Confirm());
+        Assert.Equal("Normal", StoreBookModel.inst.GetStoreBook(1).GetState());
+        Assert.Equal(2, BookModel.inst.GetBookCount());
+
+        string file = Path.Combine(App.Server.StorageDir, "bookstore", "store-001.pup");
+        File.Move(file, file + ".away");
+        try
+        {
+            App.Do("tap " + Books + "0/BtnDownload");
+            App.Until(() => App.Top == "ModelConfirmView");
+        }
+        finally
+        {
+            File.Move(file + ".away", file);
         }
         Assert.Equal(Texts.inst.GetText("download store book fail"), App.Confirm());
         Assert.Equal("Normal", StoreBookModel.inst.GetStoreBook(1).GetState());
