@@ -58,25 +58,27 @@ public class Share : MonoBehaviour
 
     IEnumerator SendGet(string url, Action<string> act)
     {
-        UnityWebRequest request = UnityWebRequest.Get(url);
-        yield return request.SendWebRequest();
+        using (UnityWebRequest request = UnityWebRequest.Get(url))
+        {
+            yield return request.SendWebRequest();
 
-        // A network failure is turned into an Error json with code 1, so act always gets json.
-        if (request.isNetworkError)
-        {
-            Debug.Log(request.error);
-            string err = JsonUtility.ToJson(new Error() { code = 1, message = "network error" });
-            act(err);
-        }
-        else
-        {
-            // Any other HTTP status never calls act, so the caller is left waiting.
-            if (request.responseCode == 200)
+            // A network failure or any HTTP status other than 200 is turned into an Error json with
+            // code 1, so act always gets json.
+            if (request.isNetworkError || request.responseCode != 200)
             {
-                string jsonText = request.downloadHandler.text;
-                byte[] data = request.downloadHandler.data;
+                Debug.Log(request.error);
+                string err = JsonUtility.ToJson(new Error() { code = 1, message = "network error" });
+                act(err);
+            }
+            else
+            {
+                if (request.responseCode == 200)
+                {
+                    string jsonText = request.downloadHandler.text;
+                    byte[] data = request.downloadHandler.data;
 
-                act(jsonText);
+                    act(jsonText);
+                }
             }
         }
     }
@@ -140,15 +142,15 @@ public class ShareBookUpload : MonoBehaviour
 
     private IEnumerator StartUpload()
     {
-        // Added on every upload, so after two uploads the handler runs twice.
+        // Added on every upload; the caller sets UploadFinish anew before each one, so it runs once.
         UploadFinish += new System.EventHandler<EventArgs>(onFinishCallback);
 
         var client = new OssClient(mData.Endpoint, mData.AccessKeyId, mData.AccessKeySecret, mData.SecurityToken);
 
-        // Waits one frame; after that PutObject blocks until the whole upload is done.
+        // Waits one frame; then PutObject runs on a worker thread, and the frames go on until it is done.
         yield return null;
 
-        try
+        var upload = System.Threading.Tasks.Task.Run(() =>
         {
             byte[] data = FileUtils.ReadByteFromFile(mFileName);
 
@@ -159,6 +161,16 @@ public class ShareBookUpload : MonoBehaviour
 
                 client.PutObject(pReq);
             }
+        });
+        while (!upload.IsCompleted)
+        {
+            yield return null;
+        }
+
+        try
+        {
+            // Throws what the upload threw, for the handlers below.
+            upload.GetAwaiter().GetResult();
 
             if (UploadFinish != null)
             {

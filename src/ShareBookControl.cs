@@ -80,10 +80,9 @@ sealed class ShareBookControl : BaseControl
 		// repeated.
 		if (result.data.URL == String.Empty)
 		{
-			// Handlers are added on every upload, so repeated shares add them again without
-			// removing the old ones.
-			ShareBookUpload.inst.UploadFail      += this.OnUploadFail;
-			ShareBookUpload.inst.UploadFinish    += this.OnUploadFinish;
+			// Handlers are set anew on every upload, so repeated shares run them once.
+			ShareBookUpload.inst.UploadFail      = this.OnUploadFail;
+			ShareBookUpload.inst.UploadFinish    = this.OnUploadFinish;
 			ShareBookUpload.inst.Upload(mTmpBookFileName, mTmpBookHash, result.data);
 		}
 		else

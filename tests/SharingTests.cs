@@ -98,6 +98,21 @@ public class SharingTests : AppTest
         App.Until(() => App.Top == "NewBookShelfView");
         App.Do("wait 0.5", "send GameUpdate onShareEnd");
         Assert.Equal(uploaded, File.GetLastWriteTimeUtc(SharedObject(book)));
+
+        string other = Path.Combine(App.Data, "book", "starter-2.pup");
+        StringWriter requests = new StringWriter();
+        App.Server.Log = requests;
+        try
+        {
+            App.Do("tap NewBookShelfView/ListBookShelf/1/BtnBookShare");
+            App.Until(() => App.Top == "NewBookShelfView" && File.Exists(SharedObject(other)));
+            App.Do("wait 0.5");
+        }
+        finally
+        {
+            App.Server.Log = TextWriter.Null;
+        }
+        Assert.Equal(2, requests.ToString().Split("GET /api/share").Length - 1);
     }
 
     [Fact]
@@ -116,13 +131,18 @@ public class SharingTests : AppTest
     }
 
     [Fact]
-    public void WithTheServerStoppedSharingSaysNetworkErrorAndTheReaderResumes()
+    public void WithTheServerStoppedOrAnsweringAnErrorSharingSaysNetworkErrorAndTheReaderResumes()
     {
         App.Start();
         App.Do("tap NewBookShelfView/BtnStart", "wait 2", "tap NewBookShelfView/ListBookShelf/0/BtnBook", "tap KidsReadingView/BtnPageNext");
         Player.Configure(App.Data, "http://127.0.0.1:1", App.Device);
         App.Do("tap KidsReadingView/BtnShareBook");
         App.Until(() => App.Top == "ModelConfirmView");
+        Assert.Equal(Texts.inst.GetText("network error"), App.Confirm());
+        Assert.False(App.Get<GButton>("KidsReadingView/BtnPlay").selected);
+
+        Player.Configure(App.Data, App.Server.Url, App.Device);
+        App.WithAddressMissing("ShareAddr", () => App.Top == "ModelConfirmView", "tap KidsReadingView/BtnShareBook");
         Assert.Equal(Texts.inst.GetText("network error"), App.Confirm());
         Assert.False(App.Get<GButton>("KidsReadingView/BtnPlay").selected);
     }
