@@ -472,7 +472,7 @@ class BookShelfControl : BaseControl
                     {
                         return;
                     }
-                    InputEvent evt = context.inputEvent;
+                    InputEvent evt = ctx.inputEvent;
                     var touchPos = new Vector2(evt.x, evt.y);
                     touchPos = mView.mImgDragArea.GlobalToLocal(touchPos);
                     float localX = touchPos.x;

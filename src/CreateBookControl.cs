@@ -152,7 +152,8 @@ class CreateBookControl : BaseControl
 			return;
 		}//if
 
-		if(item != null)
+		// The trailing add-page item is no page, so it does not drag.
+		if(item != null && (int)item.data < listPage.numItems - 1)
 		{
 			int index = (int)item.data;
 
@@ -215,7 +216,7 @@ class CreateBookControl : BaseControl
 						return;
 					}
 
-					InputEvent input1 = context.inputEvent;
+					InputEvent input1 = ctx.inputEvent;
 					Vector2 pos1 = new Vector2(input1.x, input1.y);
 					pos1 = mView.mImgDragArea.GlobalToLocal(pos1);
 					float tmpX = pos1.x;

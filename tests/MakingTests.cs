@@ -214,6 +214,26 @@ public class MakingTests : AppTest
     }
 
     [Fact]
+    public void TheAddPageItemDoesNotDragAndAPageDraggedPastTheRightEdgeTurnsTheScreen()
+    {
+        EditNewBook();
+        App.Do("tap CreateBookView/ListBookPages/1", "tap TakeaPhotoView/BtnAlbum");
+        string picture = Convert.ToBase64String(new Texture2D(8, 8).EncodeToJPG(50));
+        for (int i = 0; i < 6; i++)
+            Engine.UnitySendMessage("GameUpdate", "splitImageData", picture);
+        Engine.UnitySendMessage("GameUpdate", "selectPhotosEnd", "");
+        App.Do("wait 0.2", "drag CreateBookView/ListBookPages/7/ImgSample CreateBookView/ListBookPages/0/ImgSample");
+        Assert.Equal(7, EditedFile.GetPageCount());
+        Assert.Equal("CreateBookView", App.Top);
+
+        Stage.inst.TouchBegin(Player.Find("CreateBookView/ListBookPages/0/ImgSample"));
+        App.Wait(Config.LONG_PRESS_TRIGGER_TIME + 0.2f);
+        Stage.inst.TouchMove(1000, 0);
+        Assert.Equal(1, App.Get<GList>("CreateBookView/ListPagePoint").selectedIndex);
+        Stage.inst.TouchEnd(Player.Find("CreateBookView/ImgDragArea"));
+    }
+
+    [Fact]
     public void ChoosingMusicSetsItAndChoosingItAgainClearsIt()
     {
         EditNewBook();
