@@ -189,6 +189,11 @@ public class CameraPhoto : MonoBehaviour
             var devices = WebCamTexture.devices;
             if (devices.Length > 0)
             {
+                // A camera still playing is stopped before another takes its place.
+                if (tex != null)
+                {
+                    tex.Stop();
+                }
                 tex = new WebCamTexture(devices[mCurrentCameraIndex].name, Screen.width, Screen.height, CAMERA_FPS);
                 img.texture = new NTexture(tex);
                 tex.Play();
@@ -356,6 +361,7 @@ public class CameraPhoto : MonoBehaviour
 
             if (needFlipV)
             {
+                flipColors = new Color[texW, texH];
                 for (int y = 0; y < texH; ++y)
                 {
                     for (int x = 0; x < texW; ++x)

@@ -234,6 +234,26 @@ public class MakingTests : AppTest
     }
 
     [Fact]
+    public void ChangingTheCameraStopsTheOneThatWasPlaying()
+    {
+        App.Start();
+        App.Picture("camera/back.jpg", 64, 48);
+        App.Picture("camera/front.jpg", 64, 48);
+        // The app starts again on the same data, now with two cameras.
+        Engine.Reset();
+        Player.Start();
+        App.Wait(0.5f);
+        App.ParentMode();
+        App.Do("tap NewBookShelfView/BtnAddNewBook", "tap CreateBookView/ListBookPages/0", "wait 0.2");
+        Texture back = App.Get<GImage>("TakeaPhotoView/ImgCamera").texture.nativeTexture;
+        Assert.Equal(64, back.width);
+
+        App.Do("tap TakeaPhotoView/BtnChangeCamera", "wait 0.2");
+        Assert.Equal(16, back.width);
+        Assert.Equal(64, App.Get<GImage>("TakeaPhotoView/ImgCamera").texture.width);
+    }
+
+    [Fact]
     public void ChoosingMusicSetsItAndChoosingItAgainClearsIt()
     {
         EditNewBook();
