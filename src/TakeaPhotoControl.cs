@@ -127,9 +127,10 @@ class TakeaPhotoControl : BaseControl
             Texture2D tex = new Texture2D(1, 1);
             tex.LoadImage(imageData);
 
-            tex = TexUtility.ClipBookImage(tex);
+            Texture2D clip = TexUtility.ClipBookImage(tex);
+            Object.Destroy(tex);
             
-            textureList.Add(tex);
+            textureList.Add(clip);
         }
 
         imageDatas = new List<byte[]>();
@@ -138,6 +139,7 @@ class TakeaPhotoControl : BaseControl
             Texture2D tex = textureList[i];
 
             imageDatas.Add(tex.EncodeToJPG(Config.BookImageQuality));
+            Object.Destroy(tex);
         }
 
         return imageDatas;
@@ -217,9 +219,9 @@ class TakeaPhotoControl : BaseControl
             }
             else
             {
-                // Uses the unclipped count, so the target index can sit past the real last page
+                // Uses the count actually placed, so the target index stays on the last page added
                 // when images were dropped.
-                OnMultiPageInsertFinished(CreateBookControl.SHOW_BOOK_TYPE.editorPage, tempIndex + imgList.Count - 1);
+                OnMultiPageInsertFinished(CreateBookControl.SHOW_BOOK_TYPE.editorPage, tempIndex + pageCount - 1);
             }
 
             if (isShowTip)
