@@ -29,13 +29,15 @@ sealed class ModelDialogControl : BaseControl
 		mView.mBtnYes.onClick.Add(OnOk);
 		
 		mView.mTxt.text = content;
+		this.mOkCallBack = null;
+		this.mCancelCallBack = null;
 		
 		this.showWin( mView, true, true);
 	}
 	
 	/// <summary>
-	/// Callbacks are assigned after the base Show, and the plain Show leaves callbacks from an
-	/// earlier call in place.
+	/// Callbacks are assigned after the base Show, which clears those of an earlier call, so a
+	/// callback left out is none.
 	/// </summary>
 	public void Show( string content, ModelDialogOkCallBack okCB)
 	{
