@@ -39,11 +39,10 @@ public class BookModel
             return;
 
         string info = reader.ReadToEnd();
+        reader.Close();
         // An empty file leaves the current list in place instead of giving a null one.
         if (info.Length > 0)
             mInfos = JsonUtility.FromJson<BookInfos>(info);
-
-        reader.Close();
     }
 
 

@@ -668,6 +668,7 @@ class BookShelfControl : BaseControl
         {
             if( book.GetFile().Editable() == false )
             {
+                book.GetFile().Close();
                 ModelConfirmControl.inst.Show(Texts.inst.GetText("book not editable"));
                 return;
             }
