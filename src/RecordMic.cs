@@ -54,12 +54,13 @@ public static class RecordMic {
         {
             return null;
         }
-        if (!Microphone.IsRecording(null))
+        if (recordedClip == null)
         {
             return null;
         }
         //截取音频
-        int pos = Microphone.GetPosition(null);
+        // A recording that ran its full length has stopped by itself, and the whole clip is kept.
+        int pos = Microphone.IsRecording(null) ? Microphone.GetPosition(null) : recordedClip.samples;
         //这里声道数一定是1
         float[] tmpSamples = new float[recordedClip.samples * recordedClip.channels];
         //得到所有sample值，传入 tmpSamples 变量中

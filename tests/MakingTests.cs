@@ -126,6 +126,16 @@ public class MakingTests : AppTest
     }
 
     [Fact]
+    public void ARecordingThatRanItsFullLengthIsKeptWhole()
+    {
+        App.Start();
+        App.Microphone(2);
+        RecordMic.StartRecord(1);
+        App.Wait(1.5f);
+        Assert.Equal(22050, RecordMic.StopRecord().samples);
+    }
+
+    [Fact]
     public void RecordingAgainAndGoingBackKeepsTheEarlierRecording()
     {
         EditNewBook();
