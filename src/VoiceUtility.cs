@@ -31,8 +31,9 @@ public class VoiceUtility
             nSum = nSum + nCount;
             fos.Write(oByte, 0, nCount);
         }
-        // Decoded bytes are passed as 1 channel, 16-bit, at the MP3 stream's own sample rate.
-        var audioClip = WavUtility.ToAudioClip(fos.ToArray(), 1, mp3.Frequency, 16, "MP3");
+        // The decoder gives interleaved 16-bit stereo (a mono MP3 in both channels), at the MP3 stream's
+        // own sample rate.
+        var audioClip = WavUtility.ToAudioClip(fos.ToArray(), 2, mp3.Frequency, 16, "MP3");
 
         cb(audioClip);
 
