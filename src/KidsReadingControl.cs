@@ -291,7 +291,8 @@ sealed class KidsReadingControl : BaseControl
 			AudioClip clip = mModel.AudioClip;
 			float time = this.getPlayLeftTime();
 			mView.mProgressVoice.value = (double)time;
-			this.RemoveVoicePlayTimer();
+			// The ending countdown stops too; resuming starts it again.
+			this.ClearTimers();
 		}else{
 			this.TryPlayVoice();
 			AudioManager.inst.UnPauseMusic();

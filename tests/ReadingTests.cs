@@ -66,6 +66,16 @@ public class ReadingTests : AppTest
     }
 
     [Fact]
+    public void PauseStopsTheEndingCountdownAndPlayStartsItAgain()
+    {
+        ReadStarterBook(0);
+        App.Do("tap KidsReadingView/BtnPlay", "wait 4");
+        Assert.Equal("0/2", App.Text("KidsReadingView/TxtPage"));
+        App.Do("tap KidsReadingView/BtnPlay", "wait 3.2");
+        Assert.Equal("1/2", App.Text("KidsReadingView/TxtPage"));
+    }
+
+    [Fact]
     public void AfterTheLastPageAgainStartsOverShareSharesAndHomeReturnsToTheShelf()
     {
         ReadStarterBook(0);
