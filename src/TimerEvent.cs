@@ -24,10 +24,14 @@ public class TimerEvent : DontDestroyGO<TimerEvent>
 
 		removed.Clear();
 
-		foreach (var kv in timerDic)
+		// The loop runs over a copy, because a callback may add or remove timers; one removed
+		// meanwhile is skipped.
+		foreach (var kv in new List<KeyValuePair<int, TimerEventTask>>(timerDic))
 		{
 			int ID = kv.Key;
 			TimerEventTask task = kv.Value;
+			if (!timerDic.ContainsKey(ID))
+				continue;
 			// The countdown uses the fixed physics step, so it follows scaled game time, not real
 			// time.
 			task.leftTime -= Time.fixedDeltaTime;

@@ -76,6 +76,16 @@ public class ReadingTests : AppTest
     }
 
     [Fact]
+    public void ATimerMayAddAnotherTimer()
+    {
+        App.Start();
+        bool ran = false;
+        TimerEvent.Add(0.01f, p => TimerEvent.Add(0.01f, q => ran = true) > 0);
+        App.Wait(0.2f);
+        Assert.True(ran);
+    }
+
+    [Fact]
     public void AfterTheLastPageAgainStartsOverShareSharesAndHomeReturnsToTheShelf()
     {
         ReadStarterBook(0);
