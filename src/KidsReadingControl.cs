@@ -17,6 +17,7 @@ sealed class KidsReadingControl : BaseControl
 	KidsReadingModel	mModel			= new KidsReadingModel();
 
 	private bool isSharing = false;
+	private bool isPausedForShare = false;
 	
 	KidsReadingControl(){}
 	
@@ -372,6 +373,7 @@ sealed class KidsReadingControl : BaseControl
     private void EnterShare()
 	{
 		this.isSharing = true;
+		this.isPausedForShare = !this.isPause();
 
 		// Playback is paused while sharing; during the ending countdown the timer is stopped and
 		// the bar refilled.
@@ -399,10 +401,10 @@ sealed class KidsReadingControl : BaseControl
 	private void ExitShare()
 	{
 		this.isSharing = false;
-		if (this.isPause())
+		if (this.isPausedForShare && this.isPause())
 		{
-			// Resumes only if sharing left the reader paused; FireClick(true) also raises the
-			// change event.
+			// Resumes only if sharing paused the reader; FireClick(true) also raises the change
+			// event.
 			mView.mBtnPlay.FireClick(true);
 		}
 	}
