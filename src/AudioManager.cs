@@ -114,6 +114,7 @@ public class AudioManager : MonoBehaviour {
         {
             cb(www.GetAudioClip(false, false, AudioType.MPEG));
         }
+        www.Dispose();
     }
 
     public void PlayAudio(AudioClip clip)

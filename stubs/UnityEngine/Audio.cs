@@ -218,5 +218,9 @@ namespace UnityEngine
                 return clip;
             }
         }
+
+        public void Dispose()
+        {
+        }
     }
 }
