@@ -108,7 +108,7 @@ public class Account : MonoBehaviour
 
                 act(data);
             }
-            else if (request.responseCode == 200)
+            else
             {
                 string json = request.downloadHandler.text;
 

@@ -72,13 +72,10 @@ public class Share : MonoBehaviour
             }
             else
             {
-                if (request.responseCode == 200)
-                {
-                    string jsonText = request.downloadHandler.text;
-                    byte[] data = request.downloadHandler.data;
+                string jsonText = request.downloadHandler.text;
+                byte[] data = request.downloadHandler.data;
 
-                    act(jsonText);
-                }
+                act(jsonText);
             }
         }
     }

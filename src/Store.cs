@@ -103,7 +103,7 @@ public class Store : MonoBehaviour
 				string json = JsonUtility.ToJson(new Error{code=1, message="network error"});
 				act(json);
 			}
-			else if (request.responseCode == 200)
+			else
 			{
 				string text = request.downloadHandler.text;
 				byte[] buff = request.downloadHandler.data;
