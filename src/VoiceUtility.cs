@@ -71,7 +71,7 @@ public class VoiceUtility
         byte[] mp3Bytes = null;
         MemoryStream waveStream = new MemoryStream();
 
-        using (var reader = new NAudio.Wave.WZT.WaveFileReader(ms))
+        using (var reader = new WaveFileReader(ms))
         {
             // 32 is the LAME bitrate in kbps.
             using (var writer = new LameMP3FileWriter(waveStream, reader.WaveFormat, 32))
