@@ -93,9 +93,9 @@ public class CameraPhoto : MonoBehaviour
         }
 
         Vector2 maskSize = _maskImg.size;
-        Rect mski = _maskImg.LocalToGlobal(new Rect(0f, 0f, maskSize.x, maskSize.y));
-        CAMERA_WIDTH = (int)Math.Abs(mski.width);
-        CAMERA_HEIGHT = (int)mski.height;
+        Rect maskRect = _maskImg.LocalToGlobal(new Rect(0f, 0f, maskSize.x, maskSize.y));
+        CAMERA_WIDTH = (int)Math.Abs(maskRect.width);
+        CAMERA_HEIGHT = (int)maskRect.height;
 
 
         img.rotation = 0;

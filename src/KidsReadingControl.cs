@@ -189,10 +189,10 @@ sealed class KidsReadingControl : BaseControl
 		int curPageIndex	= mModel.Book.GetCurPageIndex();
 		BookFile.PupFile file = mModel.Book.GetFile();
 		
-		byte[] bts = file.GetPageVoice(curPageIndex);
+		byte[] voiceBytes = file.GetPageVoice(curPageIndex);
 		// A page with no voice goes straight to the ending countdown, so silent pages still
 		// advance by themselves.
-		if (null == bts)
+		if (null == voiceBytes)
 		{
 			AudioManager.inst.StopAudio();
     		mModel.mPlayingIndex = -1;
@@ -202,7 +202,7 @@ sealed class KidsReadingControl : BaseControl
 		
     	if (mModel.Book.GetCurPageIndex() != mModel.mPlayingIndex)
     	{
-    		VoiceUtility.ToAudioClip( bts, delegate (AudioClip clip) {
+    		VoiceUtility.ToAudioClip( voiceBytes, delegate (AudioClip clip) {
 				mModel.AudioClip	= clip;
 				mModel.voiceTime	= clip.length;
 				this.resetProgressVoice( mModel.voiceTime );

@@ -17,33 +17,33 @@ public class VoiceUtility
     /// </summary>
     public static void ToAudioClip(byte[] fileBytes, LoadVoiceCallBack cb, int offsetSamples = 0, string name = "voice")
     {
-        MemoryStream fos = new MemoryStream();
+        MemoryStream pcm = new MemoryStream();
 
         MemoryStream ms = new MemoryStream(fileBytes);
         MP3Sharp.MP3Stream mp3 = new MP3Sharp.MP3Stream(ms);
-        byte[] oByte = new byte[4096];
+        byte[] buffer = new byte[4096];
         // nCount starts at 1 so the loop runs. The loop ends when Read returns 0.
         int nCount = 1;
         int nSum = 0;
         while (nCount > 0)
         {
-            nCount = mp3.Read(oByte, 0, oByte.Length);
+            nCount = mp3.Read(buffer, 0, buffer.Length);
             nSum = nSum + nCount;
-            fos.Write(oByte, 0, nCount);
+            pcm.Write(buffer, 0, nCount);
         }
         // The decoder gives interleaved 16-bit stereo (a mono MP3 in both channels), at the MP3 stream's
         // own sample rate.
-        var audioClip = WavUtility.ToAudioClip(fos.ToArray(), 2, mp3.Frequency, 16, "MP3");
+        var audioClip = WavUtility.ToAudioClip(pcm.ToArray(), 2, mp3.Frequency, 16, "MP3");
 
         cb(audioClip);
 
         mp3.Close();
         mp3.Dispose();
-        fos.Close();
-        fos.Dispose();
+        pcm.Close();
+        pcm.Dispose();
         ms.Close();
         ms.Dispose();
-        oByte = null;
+        buffer = null;
 
         return;
     }
