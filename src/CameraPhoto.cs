@@ -56,7 +56,7 @@ public class CameraPhoto : MonoBehaviour
         {
             Vector2 originSize = img.size;
 
-            float rate = (float)tex.width / (float)tex.height;
+            float rate = (float)tex.width / tex.height;
             if (Math.Abs(img.rotation) % 180 == 90)
             {
                 // 长宽颠倒

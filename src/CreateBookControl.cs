@@ -350,7 +350,7 @@ class CreateBookControl : BaseControl
 		//每页数
 		int perPageNum = list.lineCount * list.columnCount;
 		//总item数量 + 新增按键 ÷ 每页数量
-		int pageNum = (int)System.Math.Ceiling((double) list.numItems / (double)perPageNum);
+		int pageNum = (int)System.Math.Ceiling(list.numItems / (double)perPageNum);
 
 		//刷新快速翻页的布局(1-9个页脚图标)
 		this.refreshPointList(true);
@@ -376,7 +376,7 @@ class CreateBookControl : BaseControl
 		{
 			// Converts an item index to its screen; e.g. item 6 with 6 per screen gives ceil(7 /
 			// 6) - 1 = 1.
-			index = (int) System.Math.Ceiling(((double) pageIndex+1)/(double)perPageNum) -1 ;
+			index = (int) System.Math.Ceiling((pageIndex+1)/(double)perPageNum) -1 ;
 			if(index < 0)
 			{
 				index = 0;
@@ -396,7 +396,7 @@ class CreateBookControl : BaseControl
 		//每页数
 		int perPageNum = list.lineCount * list.columnCount;
 		//当前页数 ceiling:向上取整
-		int pageNum = (int)System.Math.Ceiling((double) list.numItems / (double)perPageNum);
+		int pageNum = (int)System.Math.Ceiling(list.numItems / (double)perPageNum);
 
 		//小点点的数量
 		mView.mListPagePoint.numItems = pageNum;

@@ -180,7 +180,7 @@ public class DownloadBookAsyn : MonoBehaviour
     private void streamProgressCallback(object sender, StreamTransferProgressArgs args)
     {
         // For 512 of 2048 bytes this gives 25; the equality check sets exactly 100 at the end.
-        mPercent = (double)args.TransferredBytes / (double)args.TotalBytes * 100.0;
+        mPercent = (double)args.TransferredBytes / args.TotalBytes * 100.0;
         if (args.TotalBytes == args.TransferredBytes)
         {
             mPercent = 100;

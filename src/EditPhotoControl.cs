@@ -264,7 +264,7 @@ sealed class EditPhotoControl : BaseControl
 		// ends the take.
 		AudioManager.inst.StartRecord(Config.AudioRecordMaxSec * 2 );
 		
-		mView.mProgressVoice.max = (double)Config.AudioRecordMaxSec;
+		mView.mProgressVoice.max = Config.AudioRecordMaxSec;
 		mView.mProgressVoice.value = mView.mProgressVoice.max;
 		// Fires once at the maximum length and finishes the recording as if OK had been pressed.
 		Timers.inst.Add(Config.AudioRecordMaxSec, 0, OnRecordTimeout);

@@ -170,8 +170,8 @@ sealed class KidsReadingControl : BaseControl
     			this.resetProgressVoice(curVoiceTime);
     			this.refreshVoiceTimeText(curVoiceTime);
     		}else{
-    			mView.mProgressVoice.max = (double)curVoiceTime;
-				mView.mProgressVoice.value = (double)this.getPlayLeftTime();
+    			mView.mProgressVoice.max = curVoiceTime;
+				mView.mProgressVoice.value = this.getPlayLeftTime();
 				this.refreshVoiceTimeText(this.getPlayLeftTime());
     		}
 		}
@@ -224,8 +224,8 @@ sealed class KidsReadingControl : BaseControl
 
 	private void resetProgressVoice(float timeSec)
 	{
-		mView.mProgressVoice.max = (double)timeSec;
-		mView.mProgressVoice.value = (double)timeSec;
+		mView.mProgressVoice.max = timeSec;
+		mView.mProgressVoice.value = timeSec;
 	}
 	
 	public void startAudioCountDown( float time)
@@ -291,7 +291,7 @@ sealed class KidsReadingControl : BaseControl
 
 			AudioClip clip = mModel.AudioClip;
 			float time = this.getPlayLeftTime();
-			mView.mProgressVoice.value = (double)time;
+			mView.mProgressVoice.value = time;
 			// The ending countdown stops too; resuming starts it again.
 			this.ClearTimers();
 		}else{

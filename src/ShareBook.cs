@@ -194,7 +194,7 @@ public class ShareBookUpload : MonoBehaviour
     private void streamProgressCallback(object sender, Aliyun.OSS.StreamTransferProgressArgs args)
     {
         // Only stored locally; no progress is reported outward.
-        mPercent = (double)args.TransferredBytes / (double)args.TotalBytes * 100.0;
+        mPercent = (double)args.TransferredBytes / args.TotalBytes * 100.0;
         if (args.TotalBytes == args.TransferredBytes)
         {
             mPercent = 100;
