@@ -47,7 +47,7 @@ class BookPreviewControl : BaseControl
         StoreBook storeBook = StoreBookModel.inst.GetStoreBook(goods.ID);
         string state = storeBook.GetState();
         mView.mBookStatus.selectedPage = state;
-        if (state == "Loading")
+        if (state == StoreBook.StateLoading)
         {
             // Progress is only updated while the state page is "Loading".
             mView.mProgressDownload.value = storeBook.GetDownloadPercent();

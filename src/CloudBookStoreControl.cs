@@ -64,12 +64,12 @@ class CloudBookStoreControl : BaseControl
 			// Loading and Open books never show it.
 			item.mNewTips.selectedIndex = 0;
 
-			if(state == "Loading")
+			if(state == StoreBook.StateLoading)
 			{
 				item.mProgressClouddownload.value = book.GetDownloadPercent();
 
 			}//if
-			else if(state == "Normal")
+			else if(state == StoreBook.StateNormal)
 			{
 				item.mNewTips.selectedIndex = goods.IsNew ? 1 : 0;
 			}
@@ -134,12 +134,12 @@ class CloudBookStoreControl : BaseControl
 			if(BookModel.inst.IsBookExist(goods.Path))
 			{
 				//打开全部按钮
-				StoreBookModel.inst.SetSoreBookState(goods.ID,"Open");
+				StoreBookModel.inst.SetSoreBookState(goods.ID,StoreBook.StateOpen);
 			}//if
 			else if(!StoreBookModel.inst.IsDownloading(goods.ID))
 			{
 				//已购买，正常打开
-				StoreBookModel.inst.SetSoreBookState(goods.ID,"Normal");
+				StoreBookModel.inst.SetSoreBookState(goods.ID,StoreBook.StateNormal);
 			}//else
 		}//for
 

@@ -46,7 +46,7 @@ public class DownloadBookAsyn : MonoBehaviour
     {
         Dispose();
         // The store entry goes back to "Normal" so the book can be asked for again.
-        StoreBookModel.inst.SetSoreBookState(mGoods.ID, "Normal");
+        StoreBookModel.inst.SetSoreBookState(mGoods.ID, StoreBook.StateNormal);
     }
 
     private string makeBookFullPath()
@@ -92,7 +92,7 @@ public class DownloadBookAsyn : MonoBehaviour
     public bool RequestDownload(Goods goods)
     {
         mGoods = goods;
-        StoreBookModel.inst.SetSoreBookState(mGoods.ID, "Loading");
+        StoreBookModel.inst.SetSoreBookState(mGoods.ID, StoreBook.StateLoading);
 
         // The reply comes back through OnDownloadGoods.
         Store.inst.DownloadGoods(Account.inst.GetUID(), Account.inst.GetToken(), mGoods.ID, OnDownloadGoods); ;
@@ -196,7 +196,7 @@ public class DownloadBookAsyn : MonoBehaviour
         // The book joins the front of the local list and the list is saved.
         BookModel.inst.AddNewBook(mData.BookName);
 
-        StoreBookModel.inst.SetSoreBookState(mGoods.ID, "Open");
+        StoreBookModel.inst.SetSoreBookState(mGoods.ID, StoreBook.StateOpen);
 
         if (BookShelfControl.inst.isShowing())
             BookShelfControl.inst.RefreshSysCtrlPay();

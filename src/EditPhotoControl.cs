@@ -44,7 +44,7 @@ sealed class EditPhotoControl : BaseControl
 		
 		SwipeGesture gesture = new SwipeGesture(mView.mImgSamplePic);
 		// The swipe must travel 100 pixels before it counts as a page turn.
-		gesture.actionDistance = 100;
+		gesture.actionDistance = Config.TURN_PAGE_SLIDE_LENGTH;
 		gesture.onAction.Add(OnSwipeAction);
 		
 		mView.mBtnRecordingBack.onClick.Add(OnCancelRecording);

@@ -47,7 +47,7 @@ sealed class KidsReadingControl : BaseControl
 		mView.mBtnShareBook.onClick.Add(OnShareBook);
 		
 		SwipeGesture gesture = new SwipeGesture(mView.mImgSamplePic);
-		gesture.actionDistance = 100;
+		gesture.actionDistance = Config.TURN_PAGE_SLIDE_LENGTH;
 		gesture.onAction.Add(OnSwipeAction);
 
 		onPageChange();

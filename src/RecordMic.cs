@@ -7,7 +7,7 @@ public static class RecordMic {
     /// <summary>
     /// At 22050 Hz, the default 30-second buffer holds 661500 samples per channel.
     /// </summary>
-    static int frequency = 22050;
+    static int frequency = Config.AudioRecordFrequency;
     static float startRecordTime = 0f;
     //录音剪辑
     static AudioClip recordedClip = null;

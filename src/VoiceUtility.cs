@@ -73,8 +73,7 @@ public class VoiceUtility
 
         using (var reader = new WaveFileReader(ms))
         {
-            // 32 is the LAME bitrate in kbps.
-            using (var writer = new LameMP3FileWriter(waveStream, reader.WaveFormat, 32))
+            using (var writer = new LameMP3FileWriter(waveStream, reader.WaveFormat, Config.AudioMP3BitRate))
             {
                 reader.CopyTo(writer);
             }                    

@@ -10,7 +10,7 @@ public static class WavUtility
     public static byte[] FromAudioClip(AudioClip clip)
     {
         string filepath;
-        return FromAudioClip(clip, out filepath, false, "recordings");
+        return FromAudioClip(clip, out filepath, false, Config.AudioDirName);
     }
 
     /// <summary>
