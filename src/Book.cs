@@ -61,8 +61,7 @@ public class Book
 
     public NTexture MakeNTexture(byte[] imgBytes)
     {
-        NTexture nTex = NTexManager.inst.CreateNTexture(imgBytes);
-        return nTex;
+        return NTexManager.inst.CreateNTexture(imgBytes);
     }
     /// <summary>
     /// 获取封面图片

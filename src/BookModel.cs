@@ -174,8 +174,7 @@ public class BookModel
         String filePath = Config.BookWritablePath + bookFileName;
         pupFile.Open(filePath, true);
 
-        var book = new Book(info, pupFile);
-        return book;
+        return new Book(info, pupFile);
     }
 
 

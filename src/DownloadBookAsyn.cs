@@ -22,8 +22,7 @@ public class DownloadBookAsyn : MonoBehaviour
     public static DownloadBookAsyn Create()
     {
         GameObject go = new GameObject("DownloadBookAsyn");
-        DownloadBookAsyn down = go.AddComponent<DownloadBookAsyn>();
-        return down;
+        return go.AddComponent<DownloadBookAsyn>();
     }
 
     public Goods GetGoods()
@@ -51,8 +50,7 @@ public class DownloadBookAsyn : MonoBehaviour
 
     private string makeBookFullPath()
     {
-        string fullPath = Config.BookWritablePath + mData.BookName;
-        return fullPath;
+        return Config.BookWritablePath + mData.BookName;
     }
 
     /// <summary>
@@ -75,8 +73,7 @@ public class DownloadBookAsyn : MonoBehaviour
     {
         // Data is written to a ".download" file and only renamed when complete, so a cut-off
         // download never looks like a finished book.
-        string fullPath = makeBookFullPath() + ".download";
-        return fullPath;
+        return makeBookFullPath() + ".download";
     }
 
 

@@ -266,8 +266,7 @@ sealed class KidsReadingControl : BaseControl
 			return 0f;
 		}
 
-		float rt = mModel.voiceTime - AudioManager.inst.getAudioPlayedTime();
-		return rt;
+		return mModel.voiceTime - AudioManager.inst.getAudioPlayedTime();
 	}
 	
 	public void OnPlayVoiceUpateTime(object param)
