@@ -59,32 +59,32 @@ public class Account : MonoBehaviour
     public void Register(string email, string password, Action<AccountData> act)
     {
         string url = string.Format(Config.LoginAddr + "register/?email={0}", Escape(email));
-        StartCoroutine(SendGet(url, act, password));
+        StartCoroutine(SendRequest(url, act, password));
     }
 
     public void Login(string email, string password, Action<AccountData> act)
     {
         string url = string.Format(Config.LoginAddr + "login/?email={0}", Escape(email));
-        StartCoroutine(SendGet(url, act, password));
+        StartCoroutine(SendRequest(url, act, password));
     }
 
     public void Logout(uint uid, string token, Action<AccountData> act)
     {
         string url = string.Format(Config.LoginAddr + "logout/?uid={0}&token={1}", uid, Escape(token));
-        StartCoroutine(SendGet(url, act));
+        StartCoroutine(SendRequest(url, act));
     }
 
     public void ForgetPwd(string email, Action<AccountData> act)
     {
         string lan = Language.inst.GetLan();
         string url = string.Format(Config.LoginAddr + "forgetpwd/?email={0}&lan={1}", Escape(email), lan);
-        StartCoroutine(SendGet(url, act));
+        StartCoroutine(SendRequest(url, act));
     }
 
     public void ModPwd(string email, string code, string password, Action<AccountData> act)
     {
         string url = string.Format(Config.LoginAddr + "modpwd/?email={0}&code={1}", Escape(email), Escape(code));
-        StartCoroutine(SendGet(url, act, password));
+        StartCoroutine(SendRequest(url, act, password));
     }
 
     static string Escape(string value)
@@ -93,7 +93,7 @@ public class Account : MonoBehaviour
     }
 
     // A password goes in a POST body, not in the URL, which servers and proxies log.
-    IEnumerator SendGet(string url, Action<AccountData> act, string password = null)
+    IEnumerator SendRequest(string url, Action<AccountData> act, string password = null)
     {
         using (UnityWebRequest request = password == null ? UnityWebRequest.Get(url) : UnityWebRequest.Post(url, new Dictionary<string, string> { { "pwd", password } }))
         {
